@@ -77,8 +77,8 @@ public class PlayerMove : MonoBehaviour {
 			}
 		}
 		
-		// Moves whenever there is forward or vertical motion; otherwise only gravity is applied.
-		if(moveDir.z != 0 || moveDir.y != 0){
+		// Moves whenever there is any motion, across or vertical; otherwise only gravity is applied.
+		if(moveDir.x != 0 || moveDir.z != 0 || moveDir.y != 0){
 			charCont.Move(moveDir);
 		}
 		else{
