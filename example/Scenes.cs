@@ -213,10 +213,10 @@ public static class Scenes {
 		body.center = new Vector3(0, 0.9f, 0);
 		body.radius = 0.4f;
 		Enemy enemy = e.AddComponent<Enemy>();
-		enemy.speed = 0.8f;
+		enemy.speed = 2;
 		enemy.targDist = 1;
 		enemy.gunner = gunner;
-		e.AddComponent<CharacterMoveSeek>();
+		e.AddComponent<CharacterMoveSeek>().nextWaypointDistance = 1;
 		e.AddComponent<Seeker>();
 		e.AddComponent<Animator>();
 		e.AddComponent<AudioSource>();

@@ -15,7 +15,8 @@ public class CameraZoom : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(zoomed)
+		// Zooms in only while its gun is out and enabled, so the check below can't hold it between.
+		if(zoomed && zoomgun && zoomgun.activeSelf && zoomgun.GetComponent<Gun>().enabled)
 		{
 			// Easing in runs at half the zoom-out rate. Each frame closes a deltaTime-scaled share
 			// of the gap.

@@ -234,4 +234,244 @@ public class JobTests : Game {
 		Host.Run(0.5f);
 		Assert.NotEqual(0.2f, Find("Weapons").transform.localPosition.x, 3);
 	}
+
+	[Fact]
+	public void KnifeHurtsAHitBoxOncePerRof() {
+		Load("Manor");
+		Player(-2, 0);
+		Find("Knife").GetComponent<Knife>().inac = 0;
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(-2, 0, 1.2f));
+		Press("Fire1");
+		Press("Fire1");
+		Assert.Equal(75, enemy.GetComponent<Health>().hp);
+		Assert.Equal(1, Count("Dust"));
+		Assert.NotEqual(0, Find("Camera").GetComponent<MouseLook>().rotHori);
+		Host.Run(0.3f);
+		Player(-2, 6.5f);
+		Host.Frame();
+		Press("Fire1");
+		Assert.Equal(1, Count("BulletHole"));
+	}
+
+	[Fact]
+	public void GunShotHurtsByMultiplierButNotThroughAShield() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		Gun gun = Find("Rifle").GetComponent<Gun>();
+		gun.breakChance = 0;
+		gun.inac = 0;
+		gun.rotRecoil = 0;
+		gun.power = 1;
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 3));
+		enemy.GetComponent<Enemy>().enabled = false;
+		Find("Spine").GetComponent<HitBoxMultiplier>().multiplier = 2.5f;
+		Press("Fire1");
+		Assert.Equal(98, enemy.GetComponent<Health>().hp);
+		Assert.Equal(29, gun.ammo);
+		Assert.True(Shows("29"));
+		Assert.All(new[] { "Tracer", "Casing", "Flash", "Fire", "Smoke", "Dust" }, name => Assert.Equal(1, Count(name)));
+		Host.Run(3.1f);
+		Assert.All(new[] { "Tracer", "Casing", "Flash", "Fire", "Smoke", "Dust" }, name => Assert.Equal(0, Count(name)));
+		Find("Spine").name = "shield";
+		Press("Fire1");
+		Assert.Equal(98, enemy.GetComponent<Health>().hp);
+	}
+
+	[Fact]
+	public void ReloadFillsTheMagazineUnlessPutAway() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		Gun gun = Find("Rifle").GetComponent<Gun>();
+		gun.breakChance = 0;
+		gun.ammo = 1;
+		Press("Fire1");
+		Host.Run(0.3f);
+		Press("Fire1");
+		Assert.True(Shows("RELOADING"));
+		Host.Run(2);
+		Assert.Equal(30, gun.ammo);
+		Press("Fire1");
+		Host.Run(0.3f);
+		Press("Reload");
+		Press("Weapon2");
+		Host.Run(2.1f);
+		Press("Weapon1");
+		Host.Frame();
+		Assert.Equal(0, gun.ammo);
+	}
+
+	[Fact]
+	public void SecondButtonSwitchesFireModeOrScope() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		Gun rifle = Find("Rifle").GetComponent<Gun>();
+		rifle.breakChance = 0;
+		Press("Fire2");
+		Host.Frame();
+		Assert.True(Shows("FullAuto"));
+		Input.SetButton("Fire1", true);
+		Host.Run(1);
+		Input.SetButton("Fire1", false);
+		Assert.InRange(rifle.ammo, 24, 26);
+		Player(2, 0);
+		Host.Run(0.6f);
+		Press("Use");
+		Host.Frame();
+		Camera cam = Find("Camera").GetComponent<Camera>();
+		Press("Fire2");
+		Assert.Equal(50, cam.fieldOfView);
+		Host.Frame();
+		Assert.True(Shows("Scoped In"));
+		Press("Fire2");
+		Assert.Equal(60, cam.fieldOfView);
+	}
+
+	[Fact]
+	public void BrokenGunDropsAndGoes() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		GameObject rifle = Find("Rifle");
+		rifle.GetComponent<Gun>().breakChance = 100;
+		Press("Fire1");
+		Host.Frame();
+		WeaponUser user = Find("Camera").GetComponent<WeaponUser>();
+		Assert.Null(user.guns[0]);
+		Assert.True(Find("Knife").activeSelf);
+		Assert.Null(rifle.transform.parent);
+		Host.Run(1);
+		Assert.True(rifle.transform.position.y < 1);
+		Host.Run(19);
+		Assert.False(rifle);
+	}
+
+	[Fact]
+	public void KnifeEnemyWalksRoundTheWallAndStabs() {
+		Load("Manor");
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 12));
+		Host.Run(1);
+		Path path = enemy.GetComponent<CharacterMoveSeek>().path;
+		Assert.DoesNotContain(path.vectorPath, p => Mathf.Abs(p.x) < 4 && Mathf.Abs(p.z - 8) < 0.5f);
+		Host.Run(7);
+		Assert.InRange(Vector3.Distance(enemy.transform.position, Find("Player").transform.position), 0.5f, 1.2f);
+		Assert.Equal(0, enemy.GetComponent<Animator>().GetInteger("State"));
+		int hp = Find("Player").GetComponent<Health>().hp;
+		Host.Run(1.2f);
+		Assert.Equal(hp - 20, Find("Player").GetComponent<Health>().hp);
+	}
+
+	[Fact]
+	public void GunnerStopsAndShootsThePlayer() {
+		Load("Manor");
+		GameObject gunner = Spawn("GunnerSpawner", new Vector3(0, 0, 6));
+		gunner.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
+		Host.Run(2.1f);
+		int hp = Find("Player").GetComponent<Health>().hp;
+		Assert.InRange(hp, 75, 90);
+		Assert.True(Shows(hp.ToString()));
+		Assert.Equal(6, gunner.transform.position.z, 1);
+	}
+
+	[Fact]
+	public void DroneHoversOverThePlayerAndShoots() {
+		Load("Manor");
+		GameObject drone = Spawn("DroneSpawner", new Vector3(7, 1.5f, 5));
+		Transform rotor = Find("Rotor").transform;
+		Rigidbody body = drone.GetComponent<Rigidbody>();
+		body.useGravity = false;
+		body.velocity = new Vector3(5, 0, 0);
+		Host.Run(0.2f);
+		Assert.True(body.velocity.x < 0 && drone.transform.position.x < 7.6f);
+		Host.Run(8);
+		Assert.NotEqual(0, rotor.localEulerAngles.y);
+		Vector3 off = drone.transform.position - Find("Player").transform.position;
+		Assert.InRange(off.y, 0.8f, 3.2f);
+		Assert.InRange(new Vector3(off.x, 0, off.z).magnitude, 0, 4.5f);
+		Assert.True(Find("Player").GetComponent<Health>().hp < 100);
+	}
+
+	[Fact]
+	public void EnemiesDieAndCountAsKills() {
+		Load("Manor");
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 5));
+		GameObject drone = Spawn("DroneSpawner", new Vector3(3, 2, 5));
+		Host.Frame();
+		GameObject hips = Find("Hips");
+		enemy.GetComponent<Health>().Hurt(100);
+		drone.GetComponent<Health>().Hurt(40);
+		Host.Frame();
+		Assert.False(enemy);
+		Assert.False(hips.GetComponent<Rigidbody>().isKinematic);
+		Assert.Empty(Object.FindObjectsOfType(typeof(DroneProp)));
+		Host.Frame();
+		Assert.True(Shows("Kills: 1"));
+		Host.Run(10);
+		Assert.False(hips);
+		Assert.False(drone);
+		Assert.True(Shows("Kills: 2"));
+	}
+
+	[Fact]
+	public void PlayerDeathEndsTheGame() {
+		Load("Manor");
+		Find("Player").GetComponent<Health>().Hurt(100);
+		Host.Run(1);
+		GameObject cam = Find("Camera");
+		Assert.Null(cam.transform.parent);
+		Assert.True(cam.transform.position.y < 1);
+		Assert.False(cam.GetComponent<MouseLook>().enabled || cam.GetComponent<WeaponUser>().enabled || cam.GetComponent<Use>().enabled);
+		Assert.True(Shows("Game Over") && Shows("NoMedal") && Shows("No Medal: 0 Kills") && Shows("Best: 0 Kills"));
+		Click(300, 470);
+		Assert.Equal(1, Count("Player"));
+		Find("Player").GetComponent<Health>().Hurt(100);
+		Host.Frame();
+		Click(320, 430);
+		Assert.Equal("Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void MenuKeyPausesAndResumes() {
+		Load("Manor");
+		Press("Menu");
+		Host.Frame();
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Screen.showCursor && !Screen.lockCursor);
+		Assert.True(Shows("Menu") && Shows("Restart"));
+		Press("Menu");
+		Host.Frame();
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Screen.showCursor);
+	}
+
+	[Fact]
+	public void ScopeCameraEasesToZoomOnlyWithItsGunOut() {
+		Load("Manor");
+		CameraZoom zoom = Find("Scope").GetComponent<CameraZoom>();
+		zoom.zoomed = true;
+		Host.Run(2);
+		Assert.Equal(75, zoom.GetComponent<Camera>().fieldOfView, 0);
+		Player(2, 0);
+		Host.Frame();
+		Press("Use");
+		Host.Run(2);
+		Assert.Equal(40, zoom.GetComponent<Camera>().fieldOfView, 0);
+	}
+
+	[Fact]
+	public void ReferenceHelpersKeepTheirOwnGuidsAndTheStackTakesEveryPath() {
+		Load("Manor");
+		UnityReferenceHelper floor = Find("Floor").GetComponent<UnityReferenceHelper>();
+		GameObject copy = (GameObject)Object.Instantiate(floor.gameObject, Vector3.zero, Quaternion.identity);
+		Assert.Equal(36, floor.GetGUID().Length);
+		Assert.NotEqual(floor.GetGUID(), copy.GetComponent<UnityReferenceHelper>().GetGUID());
+		LockFreeStack stack = new LockFreeStack();
+		Parallel.For(0, 1000, i => stack.Push(new Path()));
+		int n = 0;
+		for (Path p = stack.PopAll(); p != null; p = p.next) n++;
+		Assert.Equal(1000, n);
+		Assert.Null(stack.PopAll());
+	}
 }
