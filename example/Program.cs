@@ -13,34 +13,38 @@ public static class Program {
 		Host.Load("Logo");
 		string line;
 		while ((line = Console.ReadLine()) != null) {
-			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			float a = w.Length > 1 ? Number(w[w.Length - 1]) : float.NaN, b = w.Length > 2 ? Number(w[1]) : float.NaN;
-			switch (w.Length > 0 ? w[0] + " " + w.Length : "") {
-			case "press 2":
-				Input.SetButton(w[1], true);
+			int space = line.IndexOf(' ');
+			string verb = space < 0 ? line : line.Substring(0, space), rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+			// The last word as a number, and what stands before it (an axis name, or X of a click).
+			int last = rest.LastIndexOf(' ');
+			string before = last < 0 ? "" : rest.Substring(0, last);
+			float a = Number(rest.Substring(last + 1)), b = Number(before);
+			switch (verb) {
+			case "press" when rest != "":
+				Input.SetButton(rest, true);
 				Host.Frame();
-				Input.SetButton(w[1], false);
+				Input.SetButton(rest, false);
 				break;
-			case "hold 2":
-				Input.SetButton(w[1], true);
+			case "hold" when rest != "":
+				Input.SetButton(rest, true);
 				break;
-			case "release 2":
-				Input.SetButton(w[1], false);
+			case "release" when rest != "":
+				Input.SetButton(rest, false);
 				break;
-			case "axis 3" when !float.IsNaN(a):
-				Input.SetAxis(w[1], a);
+			case "axis" when before != "" && !float.IsNaN(a):
+				Input.SetAxis(before, a);
 				break;
-			case "click 3" when !float.IsNaN(a + b):
+			case "click" when !float.IsNaN(a + b):
 				GUI.Click(b, a);
 				Host.Frame();
 				break;
-			case "wait 2" when a > 0:
+			case "wait" when a > 0:
 				Host.Run(a);
 				break;
-			case "screen 1":
+			case "screen" when rest == "":
 				foreach (string s in GUI.drawn) Console.WriteLine(s);
 				break;
-			case "objects 1":
+			case "objects" when rest == "":
 				foreach (Transform t in (Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform))) Console.WriteLine(t.name + " " + t.position);
 				break;
 			default:

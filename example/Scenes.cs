@@ -109,14 +109,14 @@ public static class Scenes {
 		Solid("Door", null, new Vector3(4, 1.5f, 1.3f), new Vector3(1, 3, 0.2f)).AddComponent<Door>();
 
 		// North of the wall: the elevator, its button and the spawn points in front of it.
-		var points = new List<GameObject> { Make("SpawnPoint", null, new Vector3(-3, 0.5f, 14)), Make("SpawnPoint", null, new Vector3(3, 0.5f, 14)) };
+		List<GameObject> points = SpawnPoints(0.5f), airPoints = SpawnPoints(2.5f);
 		ElevatorDoor lift = Solid("Elevator", null, new Vector3(0, 1.5f, 15.8f), new Vector3(2, 3, 0.4f)).AddComponent<ElevatorDoor>();
 		lift.gameObject.AddComponent<AudioSource>();
 		lift.openVec = new Vector3(2.2f, 0, 0);
 		lift.ding = new AudioClip { name = "ding" };
 		lift.spawns.Add(Spawner("KnifeSpawner", Enemy("KnifeBot", false), points));
 		lift.spawns.Add(Spawner("GunnerSpawner", Enemy("Gunner", true), points));
-		lift.spawns.Add(Spawner("DroneSpawner", Drone(), points));
+		lift.spawns.Add(Spawner("DroneSpawner", Drone(), airPoints));
 		Flare(Solid("ElevatorButton", null, new Vector3(-2, 1.5f, 15.9f), new Vector3(0.3f, 0.3f, 0.2f)).AddComponent<ElevatorButton>().gameObject);
 		Flare(Make("Lamps", null, new Vector3(0, 3, 6)).AddComponent<TimedEnvUse>().gameObject);
 	}
@@ -189,8 +189,8 @@ public static class Scenes {
 		bot.bullethole = hole;
 		bot.fire = fire;
 		bot.dist = 20;
-		bot.rof = 0.5f;
-		bot.power = 5;
+		bot.rof = 1;
+		bot.power = 2;
 		CasingEject eject = g.AddComponent<CasingEject>();
 		eject.casing = casing;
 		eject.port = bot.barrel;
@@ -215,6 +215,7 @@ public static class Scenes {
 		Enemy enemy = e.AddComponent<Enemy>();
 		enemy.speed = 2;
 		enemy.targDist = 1;
+		enemy.dmg = 5;
 		enemy.gunner = gunner;
 		e.AddComponent<CharacterMoveSeek>().nextWaypointDistance = 1;
 		e.AddComponent<Seeker>();
@@ -249,11 +250,17 @@ public static class Scenes {
 		return d;
 	}
 
+	static List<GameObject> SpawnPoints(float y) {
+		return new List<GameObject> { Make("SpawnPoint", null, new Vector3(-3, y, 14)), Make("SpawnPoint", null, new Vector3(3, y, 14)) };
+	}
+
 	static GameObject Spawner(string name, GameObject dude, List<GameObject> points) {
 		Spawner spawner = Make(name, null, Vector3.zero).AddComponent<Spawner>();
 		spawner.dudes.Add(dude);
 		spawner.empt.AddRange(points);
 		spawner.max = 2;
+		spawner.minTime = 2;
+		spawner.maxTime = 6;
 		return spawner.gameObject;
 	}
 }

@@ -141,7 +141,7 @@ public class JobTests : Game {
 		GameObject lift = Find("Elevator");
 		Assert.Equal(2.2f, lift.transform.position.x, 1);
 		Assert.Equal("ding", lift.GetComponent<AudioSource>().lastPlayed.name);
-		Host.Run(4.1f);
+		Host.Run(5.1f);
 		Assert.All(new[] { "KnifeSpawner", "GunnerSpawner", "DroneSpawner" }, s => Assert.True(Find(s).GetComponent<Spawner>().count > 0));
 		Player(2.2f, 14.5f);
 		Host.Frame();
@@ -360,7 +360,7 @@ public class JobTests : Game {
 		Assert.Equal(0, enemy.GetComponent<Animator>().GetInteger("State"));
 		int hp = Find("Player").GetComponent<Health>().hp;
 		Host.Run(1.2f);
-		Assert.Equal(hp - 20, Find("Player").GetComponent<Health>().hp);
+		Assert.Equal(hp - 2 * enemy.GetComponent<Enemy>().dmg, Find("Player").GetComponent<Health>().hp);
 	}
 
 	[Fact]
@@ -370,7 +370,7 @@ public class JobTests : Game {
 		gunner.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
 		Host.Run(2.1f);
 		int hp = Find("Player").GetComponent<Health>().hp;
-		Assert.InRange(hp, 75, 90);
+		Assert.InRange(hp, 80, 98);
 		Assert.True(Shows(hp.ToString()));
 		Assert.Equal(6, gunner.transform.position.z, 1);
 	}

@@ -21,16 +21,14 @@ namespace UnityEngine {
 				Debug.Log("Level '" + level + "' is not registered");
 				return;
 			}
-			foreach (GameObject g in Roots()) DestroyNow(g);
+			DestroyNow(GameObject.all.ToList());
 			destroys.Clear();
 			building = true;
 			try { scenes[level](); }
 			finally { building = false; }
 			Application.loadedLevelName = level;
-			foreach (GameObject g in Roots()) g.Refresh();
+			foreach (GameObject g in GameObject.all.Where(g => g.transform.parent == null).ToArray()) g.Refresh();
 		}
-
-		static GameObject[] Roots() { return GameObject.all.Where(g => g.transform.parent == null).ToArray(); }
 
 		// Runs the frames of that many seconds.
 		public static void Run(float seconds) {
@@ -92,10 +90,18 @@ namespace UnityEngine {
 			}
 			GameObject g = (GameObject)obj;
 			if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
-			foreach (GameObject x in g.Hierarchy()) {
-				foreach (Component k in x.components.ToArray()) k.Kill();
-				x.destroyed = true;
-				GameObject.all.Remove(x);
+			DestroyNow(g.Hierarchy());
+		}
+
+		// As in Unity, every script of the objects is disabled before any is destroyed.
+		static void DestroyNow(List<GameObject> objects) {
+			Component[] components = objects.SelectMany(g => g.components).ToArray();
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>())
+				if (b.isOn) { b.isOn = false; b.Send("OnDisable"); }
+			foreach (Component c in components) c.Kill();
+			foreach (GameObject g in objects) {
+				g.destroyed = true;
+				GameObject.all.Remove(g);
 			}
 		}
 	}
