@@ -423,7 +423,8 @@ public class JobTests : Game {
 		Assert.Null(cam.transform.parent);
 		Assert.True(cam.transform.position.y < 1);
 		Assert.False(cam.GetComponent<MouseLook>().enabled || cam.GetComponent<WeaponUser>().enabled || cam.GetComponent<Use>().enabled);
-		Assert.True(Shows("Game Over") && Shows("NoMedal") && Shows("No Medal: 0 Kills") && Shows("Best: 0 Kills"));
+		Assert.True(Shows("Game Over") && Shows("NoMedal") && Shows("No Medal: 0 Kills"));
+		Assert.Contains(GUI.drawn, line => line.Contains(" Best: "));
 		Click(300, 470);
 		Assert.Equal(1, Count("Player"));
 		Find("Player").GetComponent<Health>().Hurt(100);

@@ -174,7 +174,7 @@ namespace UnityEngine {
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		internal bool Contains(float px, float py) { return px >= x && px < x + width && py >= y && py < y + height; }
+		internal bool Contains(float px, float py) { return px >= x && px <= x + width && py >= y && py <= y + height; }
 
 		public override string ToString() { return string.Format("({0}, {1}, {2}, {3})", x, y, width, height); }
 	}

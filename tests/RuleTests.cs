@@ -1,0 +1,109 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules that the jobs rest on, related cases together.
+/// </summary>
+public class RuleTests : Game {
+
+	[Fact]
+	public void GameOverGivesTheMedalForTheKillsAndKeepsTheBest() {
+		var cases = new[] { (9, "No Medal: ", "NoMedal"), (10, "Bronze: ", "Bronze"), (20, "Silver: ", "Silver"), (30, "Gold: ", "Gold"), (40, "Platimun: ", "Platinum"), (39, "Gold: ", "Gold") };
+		foreach (var (kills, text, medal) in cases) {
+			Load("Manor");
+			GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 5));
+			enemy.GetComponent<Score>().count = kills;
+			enemy.GetComponent<Health>().Hurt(100);
+			Find("Player").GetComponent<Health>().Hurt(100);
+			Host.Run(0.1f);
+			Assert.True(Shows(text + kills + " Kills") && Shows(medal), text + kills);
+		}
+		Assert.True(Shows("Best: 40 Kills"));
+	}
+
+	[Fact]
+	public void QualitySliderNamesEveryLevel() {
+		Load("Menu");
+		Click(60, 175);
+		string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		for (int level = 5; level >= 0; level--) {
+			Click(System.Math.Min(301 + 78.4f * level, 692), 210);
+			Host.Frame();
+			Assert.Equal(level, QualitySettings.GetQualityLevel());
+			Assert.True(Shows("Quality: " + names[level]));
+		}
+	}
+
+	[Fact]
+	public void ShotsHurtOnlyHitBoxesAndMarkOnlyWhatHasNoHealth() {
+		Load("Manor");
+		Press("Use");
+		Gun gun = Find("Rifle").GetComponent<Gun>();
+		gun.breakChance = 0;
+		gun.inac = gun.rotRecoil = 0;
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 3));
+		enemy.GetComponent<Enemy>().enabled = false;
+		Object.Destroy(Find("Spine").GetComponent<HitBoxMultiplier>());
+		Host.Frame();
+		Press("Fire1");
+		Assert.Equal(100, enemy.GetComponent<Health>().hp);
+		Assert.Equal(0, Count("BulletHole"));
+		enemy.transform.position = new Vector3(5, 0, 3);
+		Host.Run(0.3f);
+		Press("Fire1");
+		Assert.Equal(1, Count("BulletHole"));
+	}
+
+	[Fact]
+	public void WeaponsSwitchOnlyToAHeldGunAndOnlyOnceTheKnifeHasCooled() {
+		Load("Manor");
+		Press("Weapon1");
+		Host.Frame();
+		Assert.True(Find("Knife").activeSelf);
+		Press("Use");
+		Press("Weapon2");
+		Host.Frame();
+		Press("Fire1");
+		Press("Weapon1");
+		Host.Frame();
+		Assert.True(Find("Knife").activeSelf);
+		Host.Run(0.3f);
+		Press("Weapon1");
+		Host.Frame();
+		Assert.True(Find("Rifle").activeSelf);
+	}
+
+	[Fact]
+	public void ReloadWaitsForTheFireDelayAndSkipsAFullMagazine() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		Gun gun = Find("Rifle").GetComponent<Gun>();
+		gun.breakChance = 0;
+		Press("Reload");
+		Assert.False(gun.loading);
+		Press("Fire1");
+		Press("Reload");
+		Assert.False(gun.loading);
+		Host.Run(0.3f);
+		Press("Reload");
+		Assert.True(gun.loading);
+	}
+
+	[Fact]
+	public void PauseStopsFallingAndFiring() {
+		Load("Manor");
+		Press("Use");
+		GameObject player = Player(0, 0);
+		player.transform.position = new Vector3(0, 1, 0);
+		Press("Menu");
+		float y = player.transform.position.y;
+		Press("Fire1");
+		Host.Run(1);
+		Assert.Equal(30, Find("Rifle").GetComponent<Gun>().ammo);
+		Assert.Equal(y, player.transform.position.y);
+		Press("Menu");
+		Host.Run(1);
+		Assert.Equal(0, player.transform.position.y, 2);
+	}
+}
