@@ -45,6 +45,16 @@ public abstract class Game {
 		return (GameObject)Object.Instantiate(Find(spawner).GetComponent<Spawner>().dudes[0], at, Quaternion.identity);
 	}
 
+	// The level with the rifle taken, made not to break.
+	protected static Gun TakeRifle() {
+		Load("Manor");
+		Press("Use");
+		Host.Frame();
+		Gun gun = Find("Rifle").GetComponent<Gun>();
+		gun.breakChance = 0;
+		return gun;
+	}
+
 	protected static void Click(float x, float y) {
 		GUI.Click(x, y);
 		Host.Frame();

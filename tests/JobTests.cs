@@ -11,6 +11,16 @@ using Xunit;
 public class JobTests : Game {
 
 	[Fact]
+	public void EffectsGoWhenTheirTimeIsUp() {
+		Load("Manor");
+		GameObject dust = (GameObject)Object.Instantiate(Find("Rifle").GetComponent<Gun>().dust, Vector3.zero, Quaternion.identity);
+		Host.Run(0.9f);
+		Assert.True(dust);
+		Host.Run(0.2f);
+		Assert.False(dust);
+	}
+
+	[Fact]
 	public void LogoLoadsTheMenuAfterThreeSeconds() {
 		Load("Logo");
 		Host.Run(2.9f);
@@ -213,11 +223,7 @@ public class JobTests : Game {
 
 	[Fact]
 	public void WeaponsSwitchOnceCooledAndSwayWhileWalking() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		GameObject rifle = Find("Rifle");
-		rifle.GetComponent<Gun>().breakChance = 0;
+		GameObject rifle = TakeRifle().gameObject;
 		Press("Fire1");
 		Press("Weapon2");
 		Host.Frame();
@@ -255,11 +261,7 @@ public class JobTests : Game {
 
 	[Fact]
 	public void GunShotHurtsByMultiplierButNotThroughAShield() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		Gun gun = Find("Rifle").GetComponent<Gun>();
-		gun.breakChance = 0;
+		Gun gun = TakeRifle();
 		gun.inac = 0;
 		gun.rotRecoil = 0;
 		gun.power = 1;
@@ -280,11 +282,7 @@ public class JobTests : Game {
 
 	[Fact]
 	public void ReloadFillsTheMagazineUnlessPutAway() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		Gun gun = Find("Rifle").GetComponent<Gun>();
-		gun.breakChance = 0;
+		Gun gun = TakeRifle();
 		gun.ammo = 1;
 		Press("Fire1");
 		Host.Run(0.3f);
@@ -304,11 +302,7 @@ public class JobTests : Game {
 
 	[Fact]
 	public void SecondButtonSwitchesFireModeOrScope() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		Gun rifle = Find("Rifle").GetComponent<Gun>();
-		rifle.breakChance = 0;
+		Gun rifle = TakeRifle();
 		Press("Fire2");
 		Host.Frame();
 		Assert.True(Shows("FullAuto"));
@@ -331,10 +325,7 @@ public class JobTests : Game {
 
 	[Fact]
 	public void BrokenGunDropsAndGoes() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		GameObject rifle = Find("Rifle");
+		GameObject rifle = TakeRifle().gameObject;
 		rifle.GetComponent<Gun>().breakChance = 100;
 		Press("Fire1");
 		Host.Frame();

@@ -36,10 +36,7 @@ public class RuleTests : Game {
 
 	[Fact]
 	public void ShotsHurtOnlyHitBoxesAndMarkOnlyWhatHasNoHealth() {
-		Load("Manor");
-		Press("Use");
-		Gun gun = Find("Rifle").GetComponent<Gun>();
-		gun.breakChance = 0;
+		Gun gun = TakeRifle();
 		gun.inac = gun.rotRecoil = 0;
 		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 3));
 		enemy.GetComponent<Enemy>().enabled = false;
@@ -75,11 +72,7 @@ public class RuleTests : Game {
 
 	[Fact]
 	public void ReloadWaitsForTheFireDelayAndSkipsAFullMagazine() {
-		Load("Manor");
-		Press("Use");
-		Host.Frame();
-		Gun gun = Find("Rifle").GetComponent<Gun>();
-		gun.breakChance = 0;
+		Gun gun = TakeRifle();
 		Press("Reload");
 		Assert.False(gun.loading);
 		Press("Fire1");
