@@ -51,12 +51,10 @@ namespace UnityEngine {
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						object v = f.GetValue(copy);
 						if (v is Object o && copies.ContainsKey(o)) f.SetValue(copy, copies[o]);
-						else if (v is IList list && IsObjectList(f.FieldType)) {
-							IList fresh = v is Array a ? (IList)Array.CreateInstance(a.GetType().GetElementType(), a.Length) : (IList)Activator.CreateInstance(f.FieldType);
-							for (int i = 0; i < list.Count; i++) {
-								object e = list[i] is Object eo && copies.ContainsKey(eo) ? copies[eo] : list[i];
-								if (fresh is Array) fresh[i] = e; else fresh.Add(e);
-							}
+						else if (v is IList && IsObjectList(f.FieldType)) {
+							IList fresh = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(f.FieldType, v);
+							for (int i = 0; i < fresh.Count; i++)
+								if (fresh[i] is Object e && copies.ContainsKey(e)) fresh[i] = copies[e];
 							f.SetValue(copy, fresh);
 						}
 					}
