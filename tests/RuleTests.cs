@@ -52,6 +52,21 @@ public class RuleTests : Game {
 	}
 
 	[Fact]
+	public void ShotsPushBodiesOnThePhysicsStep() {
+		Gun gun = TakeRifle();
+		gun.inac = 0;
+		GameObject drone = Spawn("DroneSpawner", new Vector3(0, 1.5f, 4));
+		drone.GetComponent<DroneCtrl>().enabled = false;
+		Rigidbody body = drone.GetComponent<Rigidbody>();
+		body.useGravity = false;
+		Press("Fire1");
+		Assert.Equal(20, drone.GetComponent<Health>().hp);
+		Assert.Equal(0, body.velocity.z);
+		Host.Frame();
+		Assert.InRange(body.velocity.z, 19, 20);
+	}
+
+	[Fact]
 	public void WeaponsSwitchOnlyToAHeldGunAndOnlyOnceTheKnifeHasCooled() {
 		Load("Manor");
 		Press("Weapon1");
