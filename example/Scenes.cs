@@ -105,7 +105,9 @@ public static class Scenes {
 		sniper.zoomable = true;
 		GameObject scope = Make("Scope", sniper.gameObject, new Vector3(0, 0.1f, 0));
 		scope.AddComponent<Camera>();
-		scope.AddComponent<CameraZoom>().zoomgun = sniper.gameObject;
+		CameraZoom zoom = scope.AddComponent<CameraZoom>();
+		zoom.zoomgun = sniper.gameObject;
+		zoom.zoomed = true;
 		Solid("Door", null, new Vector3(4, 1.5f, 1.3f), new Vector3(1, 3, 0.2f)).AddComponent<Door>();
 
 		// North of the wall: the elevator, its button and the spawn points in front of it.

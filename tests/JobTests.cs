@@ -442,7 +442,6 @@ public class JobTests : Game {
 	public void ScopeCameraEasesToZoomOnlyWithItsGunOut() {
 		Load("Manor");
 		CameraZoom zoom = Find("Scope").GetComponent<CameraZoom>();
-		zoom.zoomed = true;
 		Host.Run(2);
 		Assert.Equal(75, zoom.GetComponent<Camera>().fieldOfView, 0);
 		Player(2, 0);

@@ -11,6 +11,8 @@ namespace Pathfinding {
 		// Calls back at once.
 		public Path StartPath(Vector3 start, Vector3 end, OnPathDelegate callback) {
 			Path p = new Path();
+			// Level geometry: not a body, not a controller.
+			Collider[] walls = Array.FindAll(Physics.Colliders(), c => c.solid && !(c is CharacterController));
 			var goal = (Mathf.RoundToInt(end.x - start.x), Mathf.RoundToInt(end.z - start.z));
 			int x0 = Math.Min(0, goal.Item1) - margin, x1 = Math.Max(0, goal.Item1) + margin;
 			int z0 = Math.Min(0, goal.Item2) - margin, z1 = Math.Max(0, goal.Item2) + margin;
@@ -35,7 +37,7 @@ namespace Pathfinding {
 						float g = cost[c] + (dx != 0 && dz != 0 ? 1.4142f : 1);
 						float old;
 						if (cost.TryGetValue(n, out old) && old <= g) continue;
-						if (Blocked(Centre(start, c), Centre(start, n))) continue;
+						if (Blocked(walls, Centre(start, c), Centre(start, n))) continue;
 						cost[n] = g;
 						from[n] = c;
 						open.Enqueue(n, g + Vector3.Distance(Centre(start, n), Centre(start, goal)));
@@ -50,13 +52,13 @@ namespace Pathfinding {
 			return new Vector3(start.x + cell.Item1, start.y, start.z + cell.Item2);
 		}
 
-		// Level geometry (not a body, not a controller) between the centres, one unit above them.
-		static bool Blocked(Vector3 a, Vector3 b) {
+		// A wall between the centres, one unit above them.
+		static bool Blocked(Collider[] walls, Vector3 a, Vector3 b) {
 			Ray ray = new Ray(a + Vector3.up, b - a);
 			float t;
 			int axis;
-			foreach (Collider c in Physics.Colliders())
-				if (c.solid && !(c is CharacterController) && Physics.Enter(ray, c.min, c.max, out t, out axis) && t <= Vector3.Distance(a, b)) return true;
+			foreach (Collider c in walls)
+				if (Physics.Enter(ray, c.min, c.max, out t, out axis) && t <= Vector3.Distance(a, b)) return true;
 			return false;
 		}
 	}
