@@ -369,13 +369,13 @@ public class JobTests : Game {
 	[Fact]
 	public void DroneHoversOverThePlayerAndShoots() {
 		Load("Manor");
-		GameObject drone = Spawn("DroneSpawner", new Vector3(7, 1.5f, 5));
+		GameObject drone = Spawn("DroneSpawner", new Vector3(0, 1.5f, 6.5f));
 		Transform rotor = Find("Rotor").transform;
 		Rigidbody body = drone.GetComponent<Rigidbody>();
 		body.useGravity = false;
-		body.velocity = new Vector3(5, 0, 0);
+		body.velocity = new Vector3(0, 0, 5);
 		Host.Run(0.2f);
-		Assert.True(body.velocity.x < 0 && drone.transform.position.x < 7.6f);
+		Assert.True(body.velocity.z < 0 && drone.transform.position.z < 7.1f);
 		Host.Run(8);
 		Assert.NotEqual(0, rotor.localEulerAngles.y);
 		Vector3 off = drone.transform.position - Find("Player").transform.position;
