@@ -68,7 +68,7 @@ namespace UnityEngine {
 		}
 
 		static MonoBehaviour[] Behaviours() {
-			return GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+			return GameObject.All<MonoBehaviour>();
 		}
 
 		static void Call(string message) {

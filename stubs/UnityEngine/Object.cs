@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -174,6 +175,11 @@ namespace UnityEngine {
 		internal void Refresh() {
 			foreach (GameObject g in Hierarchy())
 				foreach (Component c in g.components.ToArray()) c.Refresh();
+		}
+
+		// Every component of that type on any object, active or not.
+		internal static T[] All<T>() {
+			return all.SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) {

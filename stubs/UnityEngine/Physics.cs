@@ -43,10 +43,11 @@ namespace UnityEngine {
 		public void Move(Vector3 motion) {
 			const float eps = 0.001f;
 			Vector3 start = transform.position, done = Vector3.zero;
+			Collider[] colliders = Physics.Colliders();
 			foreach (int i in new[] { 1, 0, 2 }) {
 				float step = motion[i];
 				Vector3 lo = min + done, hi = max + done;
-				foreach (Collider c in Physics.Colliders()) {
+				foreach (Collider c in colliders) {
 					if (!c.solid || c.transform.root == transform.root) continue;
 					Vector3 clo = c.min, chi = c.max;
 					bool across = true;
@@ -136,10 +137,10 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		internal static Collider[] Colliders() { return GameObject.all.SelectMany(g => g.components.OfType<Collider>()).ToArray(); }
+		internal static Collider[] Colliders() { return GameObject.All<Collider>(); }
 
 		internal static void Step() {
-			foreach (Rigidbody b in GameObject.all.SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+			foreach (Rigidbody b in GameObject.All<Rigidbody>())
 				if (!b.isKinematic && !b.destroyed && b.gameObject.activeInHierarchy) b.Step(Time.fixedDeltaTime);
 		}
 
