@@ -342,7 +342,7 @@ public class JobTests : Game {
 	[Fact]
 	public void KnifeEnemyWalksRoundTheWallAndStabs() {
 		Load("Manor");
-		GameObject enemy = Spawn("KnifeSpawner", new Vector3(0, 0, 12));
+		GameObject enemy = Spawn("KnifeSpawner", new Vector3(3, 0, 14));
 		Host.Run(1);
 		Path path = enemy.GetComponent<CharacterMoveSeek>().path;
 		Assert.DoesNotContain(path.vectorPath, p => Mathf.Abs(p.x) < 4 && Mathf.Abs(p.z - 8) < 0.5f);

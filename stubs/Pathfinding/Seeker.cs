@@ -1,5 +1,6 @@
 // Replaces a class of the pathfinding library: the path search, A* over 1-unit cells in the XZ
-// plane at the start's height, 8 neighbours, kept to a box around start and end.
+// plane at the start's height, 8 neighbours, kept to a box around start and end; cells where the
+// seeker's own body wouldn't fit are left out, but for the goal.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,6 +14,7 @@ namespace Pathfinding {
 			Path p = new Path();
 			// Level geometry: not a body, not a controller.
 			Collider[] walls = Array.FindAll(Physics.Colliders(), c => c.solid && !(c is CharacterController));
+			CharacterController body = GetComponent<CharacterController>();
 			var goal = (Mathf.RoundToInt(end.x - start.x), Mathf.RoundToInt(end.z - start.z));
 			int x0 = Math.Min(0, goal.Item1) - margin, x1 = Math.Max(0, goal.Item1) + margin;
 			int z0 = Math.Min(0, goal.Item2) - margin, z1 = Math.Max(0, goal.Item2) + margin;
@@ -37,7 +39,7 @@ namespace Pathfinding {
 						float g = cost[c] + (dx != 0 && dz != 0 ? 1.4142f : 1);
 						float old;
 						if (cost.TryGetValue(n, out old) && old <= g) continue;
-						if (Blocked(walls, Centre(start, c), Centre(start, n))) continue;
+						if (Blocked(walls, Centre(start, c), Centre(start, n)) || n != goal && Overlaps(walls, body, Centre(start, n))) continue;
 						cost[n] = g;
 						from[n] = c;
 						open.Enqueue(n, g + Vector3.Distance(Centre(start, n), Centre(start, goal)));
@@ -59,6 +61,17 @@ namespace Pathfinding {
 			int axis;
 			foreach (Collider c in walls)
 				if (Physics.Enter(ray, c.min, c.max, out t, out axis) && t <= Vector3.Distance(a, b)) return true;
+			return false;
+		}
+
+		// A wall where the body, its feet at the point, would stand; the floor under the feet aside.
+		static bool Overlaps(Collider[] walls, CharacterController body, Vector3 feet) {
+			if (body == null) return false;
+			Vector3 lo = feet + new Vector3(-body.radius, 0.01f, -body.radius), hi = feet + new Vector3(body.radius, body.height, body.radius);
+			foreach (Collider c in walls) {
+				Vector3 clo = c.min, chi = c.max;
+				if (lo.x < chi.x && hi.x > clo.x && lo.y < chi.y && hi.y > clo.y && lo.z < chi.z && hi.z > clo.z) return true;
+			}
 			return false;
 		}
 	}
