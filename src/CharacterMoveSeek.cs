@@ -41,8 +41,8 @@ public class CharacterMoveSeek : MonoBehaviour {
 				
 			}
 			
-			// Not normalized, so its length is the remaining distance to the waypoint.
-			charMove.moveDir = path.vectorPath[waypoint]-transform.position;
+			// Normalized, so the enemy walks at its own speed however far the waypoint is.
+			charMove.moveDir = (path.vectorPath[waypoint]-transform.position).normalized;
 		}
 	
 	public void OnPathComplete (Path p) {

@@ -8,11 +8,13 @@ public class Door : Useable {
 	private Vector3 startVec;
 	private Vector3 endVec;
 	private Vector3 targetVec;
+	private Vector3 nowVec;
 	// Use this for initialization
 	void Start () {
 	
 		startVec = transform.localEulerAngles;
 		targetVec = startVec;
+		nowVec = startVec;
 		// Opening turns the door amt degrees about local Z. The default 90 is a quarter turn.
 		endVec = startVec + new Vector3(0,0,amt);
 	}
@@ -20,7 +22,9 @@ public class Door : Useable {
 	// Update is called once per frame
 	void Update () {
 	
-		transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles,targetVec,Time.deltaTime*speed);
+		// Eases its own angles, since read-back ones wrap at 360 and would never reach endVec past it.
+		nowVec = Vector3.Lerp(nowVec,targetVec,Time.deltaTime*speed);
+		transform.localEulerAngles = nowVec;
 	}
 	
 	public override void Action()

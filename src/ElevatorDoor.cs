@@ -54,7 +54,8 @@ public class ElevatorDoor : Useable {
 		}
 		else
 		{
-			targetVec = startVec;
+			// Later openings only slide the door.
+			targetVec = open ? endVec : startVec;
 		}
 	}
 }

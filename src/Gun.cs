@@ -112,6 +112,7 @@ public class Gun : Weapon
         {
             semiText = "Scoped Out";
         }
+        zoomactive = false;
     }
 
     void OnDisable()
@@ -157,7 +158,7 @@ public class Gun : Weapon
         // or a reload is already running.
         if(Input.GetButtonDown("Reload") && timer> rof && ammo != setammo && !loading)
         { 
-            StartCoroutine(Reload());
+            StartCoroutine("Reload");
         }
 
         //animation
@@ -185,7 +186,7 @@ public class Gun : Weapon
         // Firing with an empty magazine starts a reload.
         if (timer > rof && ammo < 1 && !loading)
         {
-            StartCoroutine(Reload());
+            StartCoroutine("Reload");
         }
     }
 

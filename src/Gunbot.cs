@@ -121,8 +121,8 @@ public class Gunbot : Weapon
             }
             else
             {
-                // A miss draws the tracer along the gun's forward axis, not along the aimed ray.
-                traser.GetComponent<Tracer>().end = transform.position + transform.forward*dist;
+                // A miss draws the tracer along the shot's ray.
+                traser.GetComponent<Tracer>().end = krirk.origin + krirk.direction*dist;
             }
 
         } while (gg > 0);

@@ -34,6 +34,7 @@ public class Knife : Weapon {
 
 	void Start () {
 		startVec = transform.localPosition;
+		targetVec = startVec;
 
 		cam = GameObject.FindGameObjectWithTag("MainCamera");
 	}

@@ -30,9 +30,9 @@ public class WeaponWalk : MonoBehaviour {
 	void Update () {
 
 		// The sway eases faster with more speed and stops when still.
-		transform.localPosition = Vector3.Lerp(transform.localPosition,targetPos,Time.deltaTime * charCont.velocity.magnitude * 0.6f);
-
 		if(charCont){
+			transform.localPosition = Vector3.Lerp(transform.localPosition,targetPos,Time.deltaTime * charCont.velocity.magnitude * 0.6f);
+
 			if(charCont.velocity.magnitude > 0.1f){
 				walkend += Time.deltaTime;
 

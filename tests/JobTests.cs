@@ -139,6 +139,15 @@ public class JobTests : Game {
 		Press("Use");
 		Host.Run(2);
 		Assert.Equal(0, door.transform.localEulerAngles.z, 0);
+		// One that starts at 300 degrees opens past 360 and stays open.
+		door.transform.position = new Vector3(4, 1.5f, 2.1f);
+		GameObject turned = (GameObject)Object.Instantiate(door, new Vector3(4, 1.5f, 1.1f), Quaternion.Euler(new Vector3(0, 0, 300)));
+		Host.Frame();
+		Press("Use");
+		Host.Run(2);
+		Assert.Equal(30, turned.transform.localEulerAngles.z, 0);
+		Host.Run(0.5f);
+		Assert.Equal(30, turned.transform.localEulerAngles.z, 0);
 	}
 
 	[Fact]
@@ -158,6 +167,11 @@ public class JobTests : Game {
 		Press("Use");
 		Host.Run(1);
 		Assert.Equal(0, lift.transform.position.x, 1);
+		Player(0, 14.5f);
+		Host.Frame();
+		Press("Use");
+		Host.Run(1);
+		Assert.Equal(2.2f, lift.transform.position.x, 1);
 	}
 
 	[Fact]
@@ -243,7 +257,12 @@ public class JobTests : Game {
 
 	[Fact]
 	public void KnifeHurtsAHitBoxOncePerRof() {
-		Load("Manor");
+		Host.Load("Manor");
+		// It rests where it is put until it swings.
+		Transform knife = Find("Knife").transform;
+		knife.localPosition = new Vector3(0.1f, 0, 0);
+		Host.Run(0.5f);
+		Assert.Equal(0.1f, knife.localPosition.x, 3);
 		Player(-2, 0);
 		Find("Knife").GetComponent<Knife>().inac = 0;
 		GameObject enemy = Spawn("KnifeSpawner", new Vector3(-2, 0, 1.2f));
@@ -346,7 +365,11 @@ public class JobTests : Game {
 		Host.Run(1);
 		Path path = enemy.GetComponent<CharacterMoveSeek>().path;
 		Assert.DoesNotContain(path.vectorPath, p => Mathf.Abs(p.x) < 4 && Mathf.Abs(p.z - 8) < 0.5f);
-		Host.Run(7);
+		// It walks at its speed, however far its next waypoint is.
+		Vector3 at = enemy.transform.position;
+		Host.Run(1);
+		Assert.InRange(Vector3.Distance(at, enemy.transform.position), 1.5f, 2.01f);
+		Host.Run(8);
 		Assert.InRange(Vector3.Distance(enemy.transform.position, Find("Player").transform.position), 0.5f, 1.2f);
 		Assert.Equal(0, enemy.GetComponent<Animator>().GetInteger("State"));
 		int hp = Find("Player").GetComponent<Health>().hp;
