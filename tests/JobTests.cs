@@ -264,7 +264,7 @@ public class JobTests : Game {
 		Host.Run(0.5f);
 		Assert.Equal(0.1f, knife.localPosition.x, 3);
 		Player(-2, 0);
-		Find("Knife").GetComponent<Knife>().inac = 0;
+		knife.GetComponent<Knife>().inac = 0;
 		GameObject enemy = Spawn("KnifeSpawner", new Vector3(-2, 0, 1.2f));
 		Press("Fire1");
 		Press("Fire1");
