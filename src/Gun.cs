@@ -95,7 +95,7 @@ public class Gun : Weapon
         }
 
 
-        rotvec = new Vector3(0, 0, 0);
+        rotvec = Vector3.zero;
 
         startVec = transform.localPosition;
 
@@ -192,7 +192,7 @@ public class Gun : Weapon
 
     public void Shoot()
     {
-        int gg = shots;
+        int shotsLeft = shots;
         timer = 0.0f;
 
         PitchChange();
@@ -200,15 +200,15 @@ public class Gun : Weapon
         audio.PlayOneShot(shootSound); 
         if(!silence)
         {
-            GameObject flasheD = Instantiate(flash, barrel.transform.position, Quaternion.identity) as GameObject;
-            flasheD.transform.parent = transform;
+            GameObject flashout = Instantiate(flash, barrel.transform.position, Quaternion.identity) as GameObject;
+            flashout.transform.parent = transform;
 
             GameObject fireout = Instantiate(fire, barrel.transform.position, transform.rotation) as GameObject;
             fireout.transform.parent = transform;
             fireout.transform.localScale = new Vector3(Random.Range(0.7f, 1.1f), Random.Range(0.7f, 1.1f), Random.Range(0.7f,1.1f));
             fireout.transform.localEulerAngles = new Vector3(0, 0, Random.Range(0f, 180f));
         }
-        GameObject smokeout = Instantiate(smoke, barrel.transform.position, transform.rotation) as GameObject;
+        Instantiate(smoke, barrel.transform.position, transform.rotation);
 
         
         GetComponent<CasingEject>().Eject();
@@ -218,7 +218,7 @@ public class Gun : Weapon
 
         do
         {
-            float it = 0.75f;
+            float stillSpread = 0.75f;
 
             Vector3 vec = new Vector3(Random.Range(-inac, inac), Random.Range(-inac, inac), Random.Range(-inac, inac));
 
@@ -226,15 +226,15 @@ public class Gun : Weapon
            // times speed, so spread grows with movement.
            if(transform.root.GetComponent<CharacterController>().velocity.magnitude*0.2f <0.25f)
            {
-               it = 0.25f;
+               stillSpread = 0.25f;
            }
            else 
            {
-               it = 0;
+               stillSpread = 0;
            }
 
-            Ray krirk = new Ray(cam.transform.position, cam.transform.forward + vec * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f+it)); //inaccuracy
-            gg -= 1;
+            Ray ray = new Ray(cam.transform.position, cam.transform.forward + vec * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f+stillSpread)); //inaccuracy
+            shotsLeft -= 1;
             if(recoil < 2)
             {
                 // Later rays in a multi-shot burst spread more: 0.1, 0.2, 0.4 and so on, until
@@ -243,17 +243,17 @@ public class Gun : Weapon
             }
 
             RaycastHit hit;
-            Physics.Raycast(krirk, out hit, dist, mask);
+            Physics.Raycast(ray, out hit, dist, mask);
 
-            GameObject traser = Instantiate(tracer, barrel.transform.position, transform.rotation) as GameObject;
+            GameObject tracerout = Instantiate(tracer, barrel.transform.position, transform.rotation) as GameObject;
 
             if (hit.collider)
             {
-                traser.GetComponent<Tracer>().end = hit.point;
+                tracerout.GetComponent<Tracer>().end = hit.point;
 
 
-               GameObject dusto = Instantiate(dust,hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal)) as GameObject;
-               dusto.transform.parent = hit.collider.transform;
+               GameObject dustout = Instantiate(dust,hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal)) as GameObject;
+               dustout.transform.parent = hit.collider.transform;
                 
                 Vector3 push = hit.point - transform.position;
                if(hit.rigidbody)
@@ -278,18 +278,18 @@ public class Gun : Weapon
                }
                else if(hit.transform.gameObject.layer != LayerMask.NameToLayer("Rags"))
                {
-                   GameObject bullti = Instantiate(bullethole, hit.point, Quaternion.FromToRotation(-Vector3.forward, hit.normal)) as GameObject;
-                   bullti.transform.parent = hit.collider.transform;
+                   GameObject hole = Instantiate(bullethole, hit.point, Quaternion.FromToRotation(-Vector3.forward, hit.normal)) as GameObject;
+                   hole.transform.parent = hit.collider.transform;
                }
 
 
             }
             else
             {
-                traser.GetComponent<Tracer>().end = cam.transform.position + cam.transform.forward*dist;
+                tracerout.GetComponent<Tracer>().end = cam.transform.position + cam.transform.forward*dist;
             }
 
-        } while (gg > 0);
+        } while (shotsLeft > 0);
        
     }
 
@@ -308,22 +308,22 @@ public class Gun : Weapon
 
     void CameraShake()
     {
-        float it = 0.75f;
+        float stillKick = 0.75f;
         
         // A standing player gets a fixed kick factor of 0.75, a moving one 0.2 times speed.
         if (transform.root.GetComponent<CharacterController>().velocity.magnitude < 0.75f)
         {
-            it = 0.75f;
+            stillKick = 0.75f;
         }
         else
         {
-            it = 0;
+            stillKick = 0;
         }
 
         // The horizontal kick range is uneven, -rotRecoil to 0.2 * rotRecoil, so it mostly turns
         // one way.
-        cam.GetComponent<MouseLook>().rotHori += Random.Range(-rotRecoil , rotRecoil * 0.2f) * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f + it);
-        cam.transform.parent.GetComponent<MouseLook>().rotVert += Random.Range(-rotRecoil, rotRecoil) * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f + it);
+        cam.GetComponent<MouseLook>().rotHori += Random.Range(-rotRecoil , rotRecoil * 0.2f) * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f + stillKick);
+        cam.transform.parent.GetComponent<MouseLook>().rotVert += Random.Range(-rotRecoil, rotRecoil) * recoil * (transform.root.GetComponent<CharacterController>().velocity.magnitude * 0.2f + stillKick);
     }
 
     void OnGUI()
@@ -356,8 +356,8 @@ public class Gun : Weapon
     void BustGun()
     {
         // breakChance is a percentage: a value of 1 breaks about one shot in 100.
-        int it = Random.Range(1, 101);
-        if(it <= breakChance)
+        int roll = Random.Range(1, 101);
+        if(roll <= breakChance)
         {
             reloadtext = string.Empty;
             semiText = string.Empty;
@@ -388,7 +388,7 @@ public class Gun : Weapon
         reloadtext = "RELOADING";
         rotvec = new Vector3(20, -30, 30);
         yield return new WaitForSeconds(2.0f);
-        rotvec = new Vector3(0, 0, 0);
+        rotvec = Vector3.zero;
         ammo = setammo;
         reloadtext = string.Empty;
         loading = false;

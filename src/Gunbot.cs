@@ -57,7 +57,7 @@ public class Gunbot : Weapon
 
     public void Shoot(Vector3 target)
     {
-        int gg = shots;
+        int shotsLeft = shots;
         timer = 0.0f;
         
         PitchChange();
@@ -74,21 +74,21 @@ public class Gunbot : Weapon
 
             // The spread is added to a direction that is not normalised, so a farther target gets
             // a smaller spread angle.
-            Ray krirk = new Ray(barrel.transform.position, target - barrel.transform.position + vec); //inaccuracy
-            gg -= 1;
+            Ray ray = new Ray(barrel.transform.position, target - barrel.transform.position + vec); //inaccuracy
+            shotsLeft -= 1;
 
             RaycastHit hit;
-            Physics.Raycast(krirk, out hit, dist, mask);
+            Physics.Raycast(ray, out hit, dist, mask);
 
-            GameObject traser = Instantiate(tracer, barrel.transform.position, transform.rotation) as GameObject;
+            GameObject tracerout = Instantiate(tracer, barrel.transform.position, transform.rotation) as GameObject;
 
             if (hit.collider)
             {
-                traser.GetComponent<Tracer>().end = hit.point;
+                tracerout.GetComponent<Tracer>().end = hit.point;
 
 
-               GameObject dusto = Instantiate(dust,hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal)) as GameObject;
-               dusto.transform.parent = hit.collider.transform;
+               GameObject dustout = Instantiate(dust,hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal)) as GameObject;
+               dustout.transform.parent = hit.collider.transform;
                 
                 Vector3 push = hit.point - transform.position;
                if(hit.rigidbody)
@@ -113,8 +113,8 @@ public class Gunbot : Weapon
                }
                else if (hit.transform.gameObject.layer != LayerMask.NameToLayer("Rags"))
                {
-                   GameObject bullti = Instantiate(bullethole, hit.point, Quaternion.FromToRotation(-Vector3.forward, hit.normal)) as GameObject;
-                   bullti.transform.parent = hit.collider.transform;
+                   GameObject hole = Instantiate(bullethole, hit.point, Quaternion.FromToRotation(-Vector3.forward, hit.normal)) as GameObject;
+                   hole.transform.parent = hit.collider.transform;
                }
 
 
@@ -122,10 +122,10 @@ public class Gunbot : Weapon
             else
             {
                 // A miss draws the tracer along the shot's ray.
-                traser.GetComponent<Tracer>().end = krirk.origin + krirk.direction*dist;
+                tracerout.GetComponent<Tracer>().end = ray.origin + ray.direction*dist;
             }
 
-        } while (gg > 0);
+        } while (shotsLeft > 0);
         
     }
 

@@ -65,7 +65,7 @@ public class Knife : Weapon {
 
 	public void Shoot(){
 
-		int r = shots;
+		int shotsLeft = shots;
 		
 		// The timer resets once per call, not per pellet, so all shots share one cooldown.
 		timer = 0;
@@ -73,7 +73,7 @@ public class Knife : Weapon {
 		// Do-while, so one swing always happens even when shots is zero or negative.
 		do {
 
-			r --;
+			shotsLeft --;
 
 			RaycastHit hit;
 			
@@ -89,8 +89,8 @@ public class Knife : Weapon {
 			
 			CameraShake();
 			if(hit.collider){
-				GameObject dustsal = Instantiate(dust,hit.point,Quaternion.FromToRotation(Vector3.forward,hit.normal)) as GameObject;
-				dustsal.transform.parent = hit.collider.transform;
+				GameObject dustout = Instantiate(dust,hit.point,Quaternion.FromToRotation(Vector3.forward,hit.normal)) as GameObject;
+				dustout.transform.parent = hit.collider.transform;
 				
 				Vector3 force = hit.point - transform.position;
 				StartCoroutine(GunRecoil(force));
@@ -119,7 +119,7 @@ public class Knife : Weapon {
 				StartCoroutine(GunRecoil(transform.parent.transform.forward));
 			}
 
-		} while(r > 0);
+		} while(shotsLeft > 0);
 
 	}
 
