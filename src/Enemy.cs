@@ -45,12 +45,12 @@ public class Enemy : MonoBehaviour
         {
             // Only objects closer than 1000 units can become the first target; if none is that
             // close, target stays unset.
-            float temp = 1000;
+            float dis = 1000;
             foreach (GameObject g in GameObject.FindGameObjectsWithTag(enemyTag))
             {
-                if (Vector3.Distance(this.transform.position, g.transform.position) < temp)
+                if (Vector3.Distance(this.transform.position, g.transform.position) < dis)
                 {
-                    temp = Vector3.Distance(this.transform.position, g.transform.position);
+                    dis = Vector3.Distance(this.transform.position, g.transform.position);
                     target = g;
                 }
             }
@@ -93,12 +93,12 @@ public class Enemy : MonoBehaviour
 
             // The same nearest-target search as in Start runs again once the target is destroyed,
             // so an enemy never keeps a dead target.
-            float temp = 1000;
+            float dis = 1000;
             foreach (GameObject g in GameObject.FindGameObjectsWithTag(enemyTag))
             {
-                if (Vector3.Distance(this.transform.position, g.transform.position) < temp)
+                if (Vector3.Distance(this.transform.position, g.transform.position) < dis)
                 {
-                    temp = Vector3.Distance(this.transform.position, g.transform.position);
+                    dis = Vector3.Distance(this.transform.position, g.transform.position);
                     target = g; //get target all over again if closer one is found
                 }
             }
@@ -138,9 +138,9 @@ public class Enemy : MonoBehaviour
         {
             // The ray aims at 90% of the target's controller height, so the target must have a
             // CharacterController or this throws.
-            Ray rod = new Ray(transform.position, target.transform.position + Vector3.up * target.GetComponent<CharacterController>().height * 0.9f - transform.position);
+            Ray ray = new Ray(transform.position, target.transform.position + Vector3.up * target.GetComponent<CharacterController>().height * 0.9f - transform.position);
             RaycastHit hit;
-            Physics.Raycast(rod, out hit, 20.0f, mask);
+            Physics.Raycast(ray, out hit, 20.0f, mask);
 
 
            
@@ -215,11 +215,11 @@ public class Enemy : MonoBehaviour
     void Attack()
     {
         audio.PlayOneShot(knifeSound);
-        Ray rod = new Ray(transform.position, transform.forward);
+        Ray ray = new Ray(transform.position, transform.forward);
         RaycastHit hit;
         // The knife is a 0.4 radius sphere swept 1.1 units forward; it only hurts when the first
         // thing hit is the target.
-        Physics.SphereCast(rod, 0.4f, out hit, 1.1f, knifemask);
+        Physics.SphereCast(ray, 0.4f, out hit, 1.1f, knifemask);
         if(hit.collider && hit.collider.gameObject == target)
         {
             target.GetComponentInChildren<Health>().Hurt(dmg);
@@ -231,7 +231,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(t);
         if (target)
         {
-            charmoveseek.Pathsearch(new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z));
+            charmoveseek.Pathsearch(target.transform.position);
 
         }
         // The search restarts itself, so it repeats every 0.5 seconds for the enemy's whole life.

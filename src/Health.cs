@@ -55,9 +55,9 @@ public class Health : MonoBehaviour {
             skinn.transform.parent = mainBone.transform;
         }
         transform.root.GetComponentInChildren<Animator>().enabled = false;
-        foreach(Rigidbody i in transform.root.GetComponentsInChildren<Rigidbody>())
+        foreach(Rigidbody rig in transform.root.GetComponentsInChildren<Rigidbody>())
         {
-            i.isKinematic = false;
+            rig.isKinematic = false;
         }
         mainBone.transform.parent = null;
         spine.transform.parent = mainBone.transform;

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PlayerMove : MonoBehaviour {
 
-	Vector3 moveDir = new Vector3(0,0,0);
+	Vector3 moveDir = Vector3.zero;
 
 	public float speed = 5;
 
-	GameObject camra;
+	GameObject cam;
 
 	public float crouch = 0.85f;
 
@@ -21,7 +21,7 @@ public class PlayerMove : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		camra = GameObject.FindGameObjectWithTag("MainCamera");
+		cam = GameObject.FindGameObjectWithTag("MainCamera");
 
 		charCont = transform.GetComponent<CharacterController>();
 		charCont.Move(Vector3.zero);
@@ -69,7 +69,7 @@ public class PlayerMove : MonoBehaviour {
 
 		if(charCont.velocity.magnitude > 0.1f){
 			// Bobs the camera pitch, changing direction every 0.15 s of movement.
-			camra.GetComponent<MouseLook>().rotHori += walkfloat * charCont.velocity.magnitude;
+			cam.GetComponent<MouseLook>().rotHori += walkfloat * charCont.velocity.magnitude;
 			walkend += Time.deltaTime;
 			if(walkend > 0.15f){
 				walkfloat *= -1;

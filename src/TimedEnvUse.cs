@@ -17,8 +17,8 @@ public class TimedEnvUse : MonoBehaviour {
 	void Update () {
 		// Fires every frame while both flags are set.
 		if(boolTrigger && trigger){
-			foreach(EnvUseable go in transform.GetComponentsInChildren<EnvUseable>()){
-				go.Action();
+			foreach(EnvUseable e in transform.GetComponentsInChildren<EnvUseable>()){
+				e.Action();
 			}
 		}
 	}
@@ -29,8 +29,8 @@ public class TimedEnvUse : MonoBehaviour {
 	IEnumerator TimedWait(){
 		yield return new WaitForSeconds(Tick);
 
-		foreach(EnvUseable go in transform.GetComponentsInChildren<EnvUseable>()){
-			go.Action();
+		foreach(EnvUseable e in transform.GetComponentsInChildren<EnvUseable>()){
+			e.Action();
 		}
 
 	}
