@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, through the scripts as the example's scenes join them.
+/// One test for each thing the game does, played through the scripts as the example's scenes join them.
 /// </summary>
 public class JobTests : Game {
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, related cases together.
+/// The rules that the game rests on, related cases together.
 /// </summary>
 public class RuleTests : Game {
 
